@@ -20,9 +20,9 @@ namespace IConsole
                 name = Console.ReadLine();
 
                 int k;
-                bool flag = false;
-                for (k = 0; !flag && k < i; k++) if (arb.joueurs.At(k).nom == name) flag = true;
-                if (!flag) arb.joueurs.At(i).nom = name;
+                bool nomPris = false;
+                for (k = 0; !nomPris && k < i; k++) if (arb.joueurs.At(k).nom == name) nomPris = true;
+                if (!nomPris) arb.joueurs.At(i).nom = name;
             }
 
             arb.joueurs.Order();
@@ -75,11 +75,11 @@ namespace IConsole
         public void DeplaceJoueur(Object sender, TPArgs e)
         {
             Joueur j=e.j;
-            int tmp = arb.selectedCase;
-            string ctype = arb.plateau.getCaseType(tmp);
+            int numCase = arb.selectedCase;
+            string ctype = arb.plateau.getCaseType(numCase);
 
             Console.Write("Déplacement du joueur '" + e.j.nom + "' sur la case");
-            Console.WriteLine(" n°" + tmp + " (" + ctype + ").");
+            Console.WriteLine(" n°" + numCase + " (" + ctype + ").");
             
             if (ctype == "Case Rejouer")
                 Console.WriteLine("'" + j.nom + "' rejoue...");
